@@ -4,7 +4,6 @@ using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using Volo.Abp.Domain.Repositories.EntityFrameworkCore;
-using Zalvotia.Ics.AsphaltMixingStation.Alarms;
 using Zalvotia.Ics.AsphaltMixingStation.Clients;
 using Zalvotia.Ics.AsphaltMixingStation.Enums;
 using Zalvotia.Ics.AsphaltMixingStation.Records;
@@ -32,9 +31,6 @@ public class EfCoreAsphaltMixingStationRecordRepository
         List<AsphaltMixingStationDetail> details)
     {
         var recipe = await _recipeRepository.GetAsync(client.Id, entity.Recipe);
-        var setting = client.AlarmSettingId == null
-            ? null
-            : await (await GetDbContextAsync()).AlarmSettings.FindAsync(client.AlarmSettingId.Value);
 
         entity.AlarmType = AsphaltMixingStationAlarmType.None;
         if (recipe != null)
@@ -42,7 +38,8 @@ public class EfCoreAsphaltMixingStationRecordRepository
             CheckLimits(entity, recipe.Id, recipe.MaxAsphaltContent, recipe.MinAsphaltContent,
                 recipe.MaxRollerTemperature, recipe.MinRollerTemperature);
         }
-        else if (setting != null)
+        else if (client.AlarmSettingId != null
+                 && await (await GetDbContextAsync()).AlarmSettings.FindAsync(client.AlarmSettingId.Value) is { } setting)
         {
             CheckLimits(entity, setting.Id, setting.MaxAsphaltContent, setting.MinAsphaltContent,
                 setting.MaxRollerTemperature, setting.MinRollerTemperature);
@@ -54,24 +51,14 @@ public class EfCoreAsphaltMixingStationRecordRepository
         if (recipe != null)
         {
             entity.DesignAsphaltContent = recipe.YouShiBi;
-            entity.AlarmLevelYSB = Grade(entity.AsphaltContent - recipe.YouShiBi, recipe.YouShiBiFC,
-                recipe.YouShiBiC, recipe.YouShiBiFZ, recipe.YouShiBiZ, recipe.YouShiBiFG, recipe.YouShiBiG);
-            entity.AlarmSettingYSB = Bounds(recipe.YouShiBiFC, recipe.YouShiBiC, recipe.YouShiBiFZ,
-                recipe.YouShiBiZ, recipe.YouShiBiFG, recipe.YouShiBiG);
-            entity.AlarmLevelGL = details
-                .Where(x => x.MaterialType == AsphaltMixingStationMaterialType.Aggregate)
-                .Select(x => Grade(x.Overproof, recipe.GuLiaoFC, recipe.GuLiaoC, recipe.GuLiaoFZ,
-                    recipe.GuLiaoZ, recipe.GuLiaoFG, recipe.GuLiaoG))
-                .DefaultIfEmpty(AsphaltMixingStationAlarmLevel.None).Max();
-            entity.AlarmSettingGL = Bounds(recipe.GuLiaoFC, recipe.GuLiaoC, recipe.GuLiaoFZ,
-                recipe.GuLiaoZ, recipe.GuLiaoFG, recipe.GuLiaoG);
-            entity.AlarmLevelKF = details
-                .Where(x => x.MaterialType == AsphaltMixingStationMaterialType.MineralPowder)
-                .Select(x => Grade(x.Overproof, recipe.KuangFenFC, recipe.KuangFenC, recipe.KuangFenFZ,
-                    recipe.KuangFenZ, recipe.KuangFenFG, recipe.KuangFenG))
-                .DefaultIfEmpty(AsphaltMixingStationAlarmLevel.None).Max();
-            entity.AlarmSettingKF = Bounds(recipe.KuangFenFC, recipe.KuangFenC, recipe.KuangFenFZ,
-                recipe.KuangFenZ, recipe.KuangFenFG, recipe.KuangFenG);
+            (entity.AlarmLevelYSB, entity.AlarmSettingYSB) = Grade(new[] { entity.AsphaltContent - recipe.YouShiBi },
+                recipe.YouShiBiFC, recipe.YouShiBiC, recipe.YouShiBiFZ, recipe.YouShiBiZ, recipe.YouShiBiFG, recipe.YouShiBiG);
+            (entity.AlarmLevelGL, entity.AlarmSettingGL) = Grade(
+                details.Where(x => x.MaterialType == AsphaltMixingStationMaterialType.Aggregate).Select(x => x.Overproof),
+                recipe.GuLiaoFC, recipe.GuLiaoC, recipe.GuLiaoFZ, recipe.GuLiaoZ, recipe.GuLiaoFG, recipe.GuLiaoG);
+            (entity.AlarmLevelKF, entity.AlarmSettingKF) = Grade(
+                details.Where(x => x.MaterialType == AsphaltMixingStationMaterialType.MineralPowder).Select(x => x.Overproof),
+                recipe.KuangFenFC, recipe.KuangFenC, recipe.KuangFenFZ, recipe.KuangFenZ, recipe.KuangFenFG, recipe.KuangFenG);
         }
 
         entity.MaxAlarmLevel = (AsphaltMixingStationAlarmLevel)Math.Max(
@@ -98,27 +85,19 @@ public class EfCoreAsphaltMixingStationRecordRepository
     }
 
     /// <summary>
-    /// The F-prefixed bounds are signed lower bounds, the plain ones upper bounds; a value on a
-    /// bound is inside.
+    /// Grades each value against the six bounds and gives the highest grade (None when there is no
+    /// value) with the bounds as text "FC~C,FZ~Z,FG~G". The F-prefixed bounds are signed lower
+    /// bounds, the plain ones upper bounds; a value on a bound is inside.
     /// </summary>
-    private static AsphaltMixingStationAlarmLevel Grade(double value, double fc, double c, double fz, double z,
-        double fg, double g)
+    private static (AsphaltMixingStationAlarmLevel, string) Grade(IEnumerable<double> values, double fc, double c,
+        double fz, double z, double fg, double g)
     {
-        if (value < fg || value > g)
-        {
-            return AsphaltMixingStationAlarmLevel.High;
-        }
-
-        if (value < fz || value > z)
-        {
-            return AsphaltMixingStationAlarmLevel.Middle;
-        }
-
-        return value < fc || value > c ? AsphaltMixingStationAlarmLevel.Primary : AsphaltMixingStationAlarmLevel.None;
-    }
-
-    private static string Bounds(double fc, double c, double fz, double z, double fg, double g)
-    {
-        return string.Format(CultureInfo.InvariantCulture, "{0}~{1},{2}~{3},{4}~{5}", fc, c, fz, z, fg, g);
+        var level = values
+            .Select(v => v < fg || v > g ? AsphaltMixingStationAlarmLevel.High
+                : v < fz || v > z ? AsphaltMixingStationAlarmLevel.Middle
+                : v < fc || v > c ? AsphaltMixingStationAlarmLevel.Primary
+                : AsphaltMixingStationAlarmLevel.None)
+            .DefaultIfEmpty(AsphaltMixingStationAlarmLevel.None).Max();
+        return (level, string.Format(CultureInfo.InvariantCulture, "{0}~{1},{2}~{3},{4}~{5}", fc, c, fz, z, fg, g));
     }
 }
