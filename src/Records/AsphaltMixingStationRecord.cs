@@ -156,7 +156,6 @@ namespace Zalvotia.Ics.AsphaltMixingStation.Records
             WarehouseTemperature = warehouseTemperature;
             RollerTemperature = rollerTemperature;
             FlueBagTemperature = flueBagTemperature;
-            MaxAlarmLevel = AsphaltMixingStationAlarmLevel.None;
             AlarmLevelYSB = alarmLevelYSB;
             AlarmLevelGL = alarmLevelGL;
             AlarmLevelKF = alarmLevelKF;
