@@ -8,5 +8,5 @@ public static class AsphaltMixingStationDbProperties
     /// mappings at different tables.
     /// </summary>
     public static string DbTablePrefix { get; set; } = "Ics";
-    public static string? DbSchema { get; set; } = null;
+    public static string DbSchema { get; set; } = null;
 }
