@@ -64,8 +64,8 @@ namespace Zalvotia.Ics.AsphaltMixingStation.Records
         [MaxLength(128)] public string AlarmSettingKF { get; set; }
 
         /// <summary>
-        /// Set only in the constructor; changing one of the three levels later leaves this value
-        /// stale unless it is recomputed.
+        /// Set in the constructor and by CheckAlarmAsync; changing one of the three levels elsewhere
+        /// leaves this value stale unless it is recomputed.
         /// </summary>
         public AsphaltMixingStationAlarmLevel MaxAlarmLevel { get; set; }
 
