@@ -33,23 +33,13 @@ public class EfCoreAsphaltMixingStationRecordRepository
         var recipe = await _recipeRepository.GetAsync(client.Id, entity.Recipe);
 
         entity.AlarmType = AsphaltMixingStationAlarmType.None;
-        if (recipe != null)
-        {
-            CheckLimits(entity, recipe.Id, recipe.MaxAsphaltContent, recipe.MinAsphaltContent,
-                recipe.MaxRollerTemperature, recipe.MinRollerTemperature);
-        }
-        else if (client.AlarmSettingId != null
-                 && await (await GetDbContextAsync()).AlarmSettings.FindAsync(client.AlarmSettingId.Value) is { } setting)
-        {
-            CheckLimits(entity, setting.Id, setting.MaxAsphaltContent, setting.MinAsphaltContent,
-                setting.MaxRollerTemperature, setting.MinRollerTemperature);
-        }
-
         entity.AlarmLevelYSB = AsphaltMixingStationAlarmLevel.None;
         entity.AlarmLevelGL = AsphaltMixingStationAlarmLevel.None;
         entity.AlarmLevelKF = AsphaltMixingStationAlarmLevel.None;
         if (recipe != null)
         {
+            CheckLimits(entity, recipe.Id, recipe.MaxAsphaltContent, recipe.MinAsphaltContent,
+                recipe.MaxRollerTemperature, recipe.MinRollerTemperature);
             entity.DesignAsphaltContent = recipe.YouShiBi;
             (entity.AlarmLevelYSB, entity.AlarmSettingYSB) = Grade(new[] { entity.AsphaltContent - recipe.YouShiBi },
                 recipe.YouShiBiFC, recipe.YouShiBiC, recipe.YouShiBiFZ, recipe.YouShiBiZ, recipe.YouShiBiFG, recipe.YouShiBiG);
@@ -59,6 +49,12 @@ public class EfCoreAsphaltMixingStationRecordRepository
             (entity.AlarmLevelKF, entity.AlarmSettingKF) = Grade(
                 details.Where(x => x.MaterialType == AsphaltMixingStationMaterialType.MineralPowder).Select(x => x.Overproof),
                 recipe.KuangFenFC, recipe.KuangFenC, recipe.KuangFenFZ, recipe.KuangFenZ, recipe.KuangFenFG, recipe.KuangFenG);
+        }
+        else if (client.AlarmSettingId != null
+                 && await (await GetDbContextAsync()).AlarmSettings.FindAsync(client.AlarmSettingId.Value) is { } setting)
+        {
+            CheckLimits(entity, setting.Id, setting.MaxAsphaltContent, setting.MinAsphaltContent,
+                setting.MaxRollerTemperature, setting.MinRollerTemperature);
         }
 
         entity.MaxAlarmLevel = (AsphaltMixingStationAlarmLevel)Math.Max(
