@@ -53,7 +53,6 @@ public static class Program
             await recipes.InsertAsync(new AsphaltMixingStationClientRecipe(Guid.NewGuid(), null, client.Id, "AC-13",
                 RollerLayerIndex.Upper, 5, 4, 180, 150, -0.1, -0.2, -0.3, 0.1, 0.2, 0.3, -1, -2, -3, 1, 2, 3,
                 -0.5, -1, -1.5, 0.5, 1, 1.5, null, null) { YouShiBi = 4.5 });
-            client = await clients.GetAsync("AMS-001");
         }
 
         Console.WriteLine($"AMS-001: {client.Name}, placeholder: {client.IsDeleted}");
